@@ -50,7 +50,7 @@ namespace UnityEngine
             copy.name += "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            Engine.Awaken(copy);
+            copies.Values.OfType<GameObject>().ToList().ForEach(Engine.Awaken);
             return copy;
         }
 
@@ -174,7 +174,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.StartCoroutine(this, routine);
+            Engine.Resume(this, routine);
         }
     }
 
