@@ -70,22 +70,26 @@ public class PowerUpTests
         Assert.Equal(0.5f, controller.chance);
     }
 
+    /// <summary>
+    /// The scales of the scene's ball (35) and of two more balls of 20 and 50 after the pick-up.
+    /// </summary>
+    static float[] ScalesAfter(string pickUp)
+    {
+        GameObject[] balls = { Program.ball, AddBall(20f), AddBall(50f) };
+        Program.Drop(pickUp);
+        return balls.Select(ball => ball.transform.localScale.x).ToArray();
+    }
+
     [Fact]
     public void BigBallGrowsEachBallOneStepAndStopsAt50()
     {
-        GameObject small = AddBall(20f);
-        GameObject big = AddBall(50f);
-        Program.Drop("BigBall");
-        Assert.Equal(new[] { 50f, 35f, 50f }, new[] { Program.ball, small, big }.Select(ball => ball.transform.localScale.x));
+        Assert.Equal(new[] { 50f, 35f, 50f }, ScalesAfter("BigBall"));
     }
 
     [Fact]
     public void SmallBallShrinksEachBallOneStepAndStopsAt20()
     {
-        GameObject small = AddBall(20f);
-        GameObject big = AddBall(50f);
-        Program.Drop("SmallBall");
-        Assert.Equal(new[] { 20f, 20f, 35f }, new[] { Program.ball, small, big }.Select(ball => ball.transform.localScale.x));
+        Assert.Equal(new[] { 20f, 20f, 35f }, ScalesAfter("SmallBall"));
     }
 
     [Fact]

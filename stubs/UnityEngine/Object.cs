@@ -134,8 +134,9 @@ namespace UnityEngine
             copies[transform] = copy.transform;
             foreach (Component component in components)
             {
-                copies[component] = component.Clone();
-                copy.components.Add((Component)copies[component]);
+                Component clone = component.Clone();
+                copies[component] = clone;
+                copy.components.Add(clone);
             }
             foreach (Transform child in transform)
             {
