@@ -133,7 +133,7 @@ public class PowerUpController : MonoBehaviour
         powerUpRate = Random.Range(10f, 20f);
     }
 
-    public void RandomPowerUp(Vector3 t, Quaternion p, int sample = 0)
+    public void RandomPowerUp(Vector3 position, Quaternion rotation, int sample = 0)
     {
         // The sample counter caps retries at 30, so a rejected pick usually yields no drop instead
         // of endless recursion.
@@ -153,7 +153,7 @@ public class PowerUpController : MonoBehaviour
             // pick up already exists
             if (existing.name.Contains(powerup.name))
             {
-                RandomPowerUp(t, p, sample += 1);
+                RandomPowerUp(position, rotation, sample + 1);
                 return;
             }
 
@@ -161,7 +161,7 @@ public class PowerUpController : MonoBehaviour
         // already has all lifes, so life ball is useless 
         if (powerup.name == "Life" && GameManager.instance.NumberOfLifes() > 4)
         {
-            RandomPowerUp(t, p, sample += 1);
+            RandomPowerUp(position, rotation, sample + 1);
             return;
         }
         // if there are already more than one ball
@@ -172,7 +172,7 @@ public class PowerUpController : MonoBehaviour
 
             if (activeBalls.Length > 1)
             {
-                RandomPowerUp(t, p, sample += 1);
+                RandomPowerUp(position, rotation, sample + 1);
                 return;
             }
         }
@@ -180,7 +180,7 @@ public class PowerUpController : MonoBehaviour
         // call try again immediately.
         if (Random.value > chance)
         {
-            Instantiate(powerup, t, Quaternion.identity);
+            Instantiate(powerup, position, Quaternion.identity);
             powerUpRate = Random.Range(7.5f, 15f);
         }
     }
