@@ -44,8 +44,8 @@ public class Split : BasePowerUp
                     {
                         // Directions are spread over 240 degrees. With 3 splits: 0, 80 and 160,
                         // giving x = cos of that and y = 1, so every ball launches upward.
-                        float radian = 240f / numberOfSplits * i;
-                        Vector2 forceVector = new Vector2(Mathf.Cos(Mathf.Deg2Rad * radian), 1);
+                        float angle = 240f / numberOfSplits * i;
+                        Vector2 forceVector = new Vector2(Mathf.Cos(Mathf.Deg2Rad * angle), 1);
                         // The clone copies the original's current state, including its fire or ice
                         // visuals.
                         GameObject newBall = Instantiate(ball.gameObject, ball.gameObject.transform.position, ball.gameObject.transform.rotation);
