@@ -40,7 +40,7 @@ public class Magnetic : BasePowerUp
                 // The magnet isn't shown while a ball is already held on the racket.
                 if (!racketController.HasFrozenBall())
                 {
-                    racket.GetComponent<RacketController>().ShowMagneticPowerUp();
+                    racketController.ShowMagneticPowerUp();
                 }
             }
         }
