@@ -39,13 +39,13 @@ public class EnlargeAndShrink : BasePowerUp
             if (racket.gameObject)
             {
 
-                GameObject parent = racket.GetComponent<RacketController>().racket;
-                BoxCollider2D collider = parent.GetComponent<BoxCollider2D>();
-                SpriteRenderer sprite = parent.GetComponent<SpriteRenderer>();
+                GameObject paddle = racket.GetComponent<RacketController>().racket;
+                BoxCollider2D collider = paddle.GetComponent<BoxCollider2D>();
+                SpriteRenderer sprite = paddle.GetComponent<SpriteRenderer>();
                 Sprite newSprite = sprite.sprite;
                 // The branches below are exclusive because each compares against the original
                 // width, not the updated one.
-                float racketSize = parent.GetComponent<BoxCollider2D>().size.x;
+                float racketSize = collider.size.x;
                 // A width that matches none of the three sizes leaves the collider and sprite
                 // unchanged, as does enlarging big or shrinking small.
                 float newSize = racketSize;
