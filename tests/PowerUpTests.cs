@@ -142,13 +142,21 @@ public class PowerUpTests
         Assert.False(pickUp.activeSelf);
     }
 
+    /// <summary>
+    /// Catches the pick-up and checks that what it shows on the racket is hidden again after 10 s.
+    /// </summary>
+    static void ShownUntilItsTimeRunsOut(string pickUp, GameObject shown)
+    {
+        Program.Drop(pickUp);
+        Assert.True(shown.activeSelf);
+        Program.Play(10f);
+        Assert.False(shown.activeSelf);
+    }
+
     [Fact]
     public void MagneticShowsTheMagnetUntilItsTimeRunsOut()
     {
-        Program.Drop("Magnetic");
-        Assert.True(RacketController.instance.magnet.activeSelf);
-        Program.Play(10f);
-        Assert.False(RacketController.instance.magnet.activeSelf);
+        ShownUntilItsTimeRunsOut("Magnetic", RacketController.instance.magnet);
     }
 
     [Fact]
@@ -162,10 +170,7 @@ public class PowerUpTests
     [Fact]
     public void SpaceGunShowsTheGunUntilItsTimeRunsOut()
     {
-        Program.Drop("SpaceGun");
-        Assert.True(RacketController.instance.spaceGun.activeSelf);
-        Program.Play(10f);
-        Assert.False(RacketController.instance.spaceGun.activeSelf);
+        ShownUntilItsTimeRunsOut("SpaceGun", RacketController.instance.spaceGun);
     }
 
     [Fact]
